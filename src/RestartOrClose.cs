@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class RestartOrClose : MonoBehaviour 
+{
+	public void Restart()
+	{
+		// Reloading by name rebuilds the current scene's objects from scratch.
+		Application.LoadLevel(Application.loadedLevelName);
+	}
+	
+	public void Exit()
+	{
+		Application.Quit();
+	}
+}
