@@ -8,6 +8,6 @@ public class LoadOnClick : MonoBehaviour
 	{
 		// Shows the loading image before the synchronous load blocks the frame.
 		loadingImage.SetActive(true);
-		Application.LoadLevel(1);
+		Application.LoadLevel(level);
 	}
 }
