@@ -103,6 +103,7 @@ public class Conversa : MonoBehaviour
 				{
 					Ok.SetActive(true);
 					No.SetActive(true);
+					Choiced = 0;
 
 					// Holds this line until Choice sets a nonzero value; the line's duration wait
 					// still follows.
@@ -110,6 +111,8 @@ public class Conversa : MonoBehaviour
 					{
 						yield return null;	   
 					}
+					Ok.SetActive(false);
+					No.SetActive(false);
 				}
 			}
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SimpleMove : MonoBehaviour 
 {
-	public float moveSpeed = 100;
+	public float moveSpeed = 2;
 	private Rigidbody2D body;
 	private Animator anim;
 
@@ -37,8 +37,7 @@ public class SimpleMove : MonoBehaviour
 			anim.SetBool("Vertical", false);
 		}
 
-		// Normalizing gives full speed for any nonzero input, diagonals included. With moveSpeed
-		// 100 and deltaTime 0.02, the speed is 2.
-		body.velocity = (Vector2.right * x + Vector2.up * y).normalized*Time.deltaTime*moveSpeed;
+		// Normalizing gives full speed for any nonzero input, diagonals included.
+		body.velocity = (Vector2.right * x + Vector2.up * y).normalized*moveSpeed;
 	}
 }

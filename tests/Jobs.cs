@@ -85,7 +85,7 @@ public class Jobs
 	{
 		Load(2);
 		axes["Horizontal"] = 0.5f;
-		Frame();
+		Frame(0.01f);
 		var player = Find<SimpleMove>();
 		var animator = player.GetComponent<Animator>();
 		Assert.Equal("(2, 0) 0.5 0 True False", $"{player.rigidbody2D.velocity} {animator.GetFloat("H")} {animator.GetFloat("V")} {animator.GetBool("Horizontal")} {animator.GetBool("Vertical")}");
@@ -107,21 +107,21 @@ public class Jobs
 		var npc = Find<Conversa>();
 		var player = Find<SimpleMove>();
 		var animator = player.GetComponent<Animator>();
-		Collide(npc, player);
-		Assert.False(player.enabled || animator.enabled);
-		Assert.Equal("Hello.", Said(player));
-		Until(() => npc.Ok.activeSelf && npc.No.activeSelf);
-		Frame(0.6f);
-		Assert.True(npc.GetComponentInChildren<Canvas>().enabled);
-		npc.Choice(1);
-		Until(() => npc.next[0].activeSelf);
-		Assert.Equal("Yes.", Said(player));
-		Assert.True(player.enabled && animator.enabled && !player.rigidbody2D.IsSleeping());
-		Assert.False(player.GetComponentInChildren<Canvas>().enabled);
-		npc.next[0].SetActive(false);
-		Collide(npc, player);
-		Assert.Equal("Hello.", Said(player));
-		Until(() => npc.next[0].activeSelf);
+		for (var i = 0; i < 2; i++)
+		{
+			Collide(npc, player);
+			Assert.False(player.enabled || animator.enabled);
+			Assert.Equal("Hello.", Said(player));
+			Until(() => npc.Ok.activeSelf && npc.No.activeSelf);
+			Frame(0.6f);
+			Assert.True(npc.GetComponentInChildren<Canvas>().enabled);
+			npc.Choice(1);
+			Until(() => npc.next[0].activeSelf);
+			Assert.Equal("Yes.", Said(player));
+			Assert.True(player.enabled && animator.enabled && !player.rigidbody2D.IsSleeping());
+			Assert.False(player.GetComponentInChildren<Canvas>().enabled || npc.Ok.activeSelf || npc.No.activeSelf);
+			npc.next[0].SetActive(false);
+		}
 	}
 
 	[Fact]
@@ -144,8 +144,10 @@ public class Jobs
 		Load(2);
 		var clock = Find<Cronometro>();
 		var buttons = clock.gameOverScreen.GetComponent<RestartOrClose>();
+		clock.tempo = -1;
+		Frame();
 		buttons.Restart();
-		Assert.True(Scene == "level" && clock != Find<Cronometro>());
+		Assert.True(Scene == "level" && clock != Find<Cronometro>() && Time.timeScale == 1);
 		buttons.Exit();
 		Assert.True(quit);
 	}

@@ -56,10 +56,8 @@ public static class Engine
 
 	public static void Until(Func<bool> done)
 	{
-		for (var i = 0; !done(); i++)
-			if (i < 10000)
-				Frame();
-			else
+		for (var i = 0; !done(); Frame())
+			if (i++ == 10000)
 				throw new TimeoutException();
 	}
 
@@ -90,7 +88,7 @@ public class GameObject
 {
 	internal List<Component> components = new();
 	internal bool keep;
-	public bool activeSelf { get; private set; } = true;
+	public bool activeSelf = true;
 	public Transform transform;
 
 	public GameObject()
@@ -248,7 +246,7 @@ public class AudioListener : Behaviour
 public class AudioSource : Behaviour
 {
 	public AudioClip clip;
-	public bool isPlaying { get; private set; }
+	public bool isPlaying;
 
 	public void Play() => isPlaying = true;
 }
