@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-#region Type  Conversa
-
 public class Conversa : MonoBehaviour 
 {
 	#region Public Fields
@@ -34,19 +32,12 @@ public class Conversa : MonoBehaviour
 
 	#region Methods
 
-	/// <summary>
-	/// Events the Awake.
-	/// </summary>
 	public void Awake()
 	{
 		// The NPC balloon is the first Canvas found on this object or its children.
 		ballonNpc = GetComponentInChildren<Canvas>();
 	}
 
-	/// <summary>
-	/// Raises the collision enter2 d event.
-	/// </summary>
-	/// <param name="col">Col.</param>
 	public IEnumerator OnCollisionEnter2D (Collision2D col)
 	{
 		// The colliding object needs SimpleMove, Animator, Rigidbody2D and a child Canvas; its
@@ -145,5 +136,3 @@ public class Conversa : MonoBehaviour
 		Choiced = value;
 	}
 }
-
-#endregion
