@@ -10,10 +10,6 @@ public class Cronometro : MonoBehaviour
 	public Text cron;
 
 	public GameObject ui, gameOverScreen;
-	
-	private Text text;
-
-	private float timer;
 
 	public void Awake()
 	{
@@ -30,10 +26,8 @@ public class Cronometro : MonoBehaviour
 			cronometro = TimeSpan.FromSeconds(tempo*6);
 			
 			// Drops the fractional seconds after the dot.
-			string[] minutos = cronometro.ToString().Split('.');
-			cron.text = minutos[0];
-
-			timer = 0;
+			string[] partes = cronometro.ToString().Split('.');
+			cron.text = partes[0];
 		}
 		else
 		{
