@@ -12,16 +12,16 @@ public class CheckSound : MonoBehaviour
 	{
 		// GetInt returns 0 when the key is absent, so the listener stays enabled only if the pref
 		// is 1.
-		int i = PlayerPrefs.GetInt("Audio");
+		int audioPref = PlayerPrefs.GetInt("Audio");
 		
 		Camera mainCamera = Camera.main;
 		
 		if(mainCamera != null)
 		{
-			AudioListener al = Camera.main.GetComponent<AudioListener>();
+			AudioListener al = mainCamera.GetComponent<AudioListener>();
 
 			if(al != null)
-				al.enabled = (i == 1);
+				al.enabled = (audioPref == 1);
 		}
 	}
 }
